@@ -1,0 +1,16 @@
+<%@ Page Language="C#" Inherits="TKKetQuaTheoDeThi" %>
+<!DOCTYPE html>
+<html><head><meta charset="utf-8"><title>Thống kê kết quả theo đề thi</title></head>
+<body><form runat="server">
+<h2>Thống kê kết quả theo đề thi</h2>
+<dx:ASPxComboBox ID="cboDeThi" runat="server" AutoPostBack="true" OnSelectedIndexChanged="cboPhongThi_SelectedIndexChanged" />
+<asp:Button ID="btnChon" runat="server" Text="Chọn" OnClick="btnChon_Click" />
+<asp:Label ID="lbNhan" runat="server" />
+<dx:ASPxGridView ID="gView" runat="server" OnCustomColumnDisplayText="gView_CustomColumnDisplayText">
+<Columns><dx:GridViewDataTextColumn Name="TT" HeaderText="TT" /></Columns></dx:ASPxGridView>
+<dx:WebChartControl ID="ChartKQ" runat="server" />
+<asp:Button ID="btnExportToExcel" runat="server" Text="Xuất Excel" OnClick="btnExportToExcel_Click" />
+<asp:Button ID="btnExportToWord" runat="server" Text="Xuất Word" OnClick="btnExportToWord_Click" />
+<asp:Button ID="btnExportToPDF" runat="server" Text="Xuất PDF" OnClick="btnExportToPDF_Click" />
+<asp:Button ID="btnThoat" runat="server" Text="Thoát" OnClick="btnThoat_Click" />
+</form></body></html>
