@@ -25,7 +25,7 @@ if [ -z "$(sql -c "SELECT 1 FROM pg_database WHERE datname = 'congthi'")" ]; the
   run db/schema.sql
 fi
 
-pkill -f fastcgi-mono-server4 || true
+pkill -f fastcgi-mono-server4 && while pgrep -f fastcgi-mono-server4 >/dev/null; do sleep 0.2; done || true
 nohup fastcgi-mono-server4 /applications=/:$R/src /socket=tcp:127.0.0.1:9000 >/tmp/congthi-mono.log 2>&1 &
 cat >/tmp/congthi-nginx.conf <<CONF
 pid /tmp/congthi-nginx.pid;

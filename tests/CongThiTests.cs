@@ -78,7 +78,9 @@ public class CongThiTests
         Trang t = Trang.Mo("CongThi/TKKetQuaTheoThoiGian.aspx");
         Assert.Contains("<td>Total</td><td>2</td>", t.Gui("kieu", "opt1", "dtNgay", "2026-03-15", Chon, "Chọn").Html);
         Assert.Contains("<td>Total</td><td>1</td>", t.Gui("kieu", "opt1", "dtNgay", "2026-03-16", Chon, "Chọn").Html);
-        Assert.Contains("<td>Total</td><td>3</td>", t.Gui("kieu", "opt2", "spinNam", "2026", "cboThang", "3", Chon, "Chọn").Html);
+        t = t.Gui("kieu", "opt2", "spinNam", "2026", "cboThang", "3", Chon, "Chọn");
+        Assert.Contains("<td>Total</td><td>3</td>", t.Html);
+        Assert.Contains("Tổng số: 3", t.Html);
         Assert.Contains("<td>Total</td><td>4</td>", t.Gui("kieu", "opt2", "spinNam", "2026", "cboThang", "0", Chon, "Chọn").Html);
         t = t.Gui("kieu", "opt3", "dtTuNgay", "2026-03-16", "dtDenNgay", "2026-04-02", Chon, "Chọn");
         Assert.Contains("<td>1</td><td><5</td><td>1</td><td>50.00%</td>", t.Html);
@@ -92,6 +94,7 @@ public class CongThiTests
         Assert.Contains("<td>1</td><td><5</td><td>1</td><td>33.33%</td>", t.Html);
         Assert.Contains("<td>6</td><td>Total</td><td>3</td><td>100.00%</td>", t.Html);
         Assert.Contains("><5: 33.33%</li>", t.Html);
+        Assert.Contains("Tổng số: 3", t.Html);
     }
 
     [Fact]
@@ -115,6 +118,9 @@ public class CongThiTests
         t = t.Gui("txtDiemTu", "0", "txtDiemDen", "10", Chon, "Chọn");
         Assert.Contains("<td>1</td><td>Ngữ pháp</td><td>Câu 1</td><td>Chọn từ đúng</td><td>A. is</td><td>1</td><td>3</td>", t.Html);
         Assert.Contains("<td>B. are</td><td>0</td><td>1</td>", t.Html);
+        t = t.Gui("dtTuNgay", "2026-03-16", "dtDenNgay", "2026-03-16", "txtDiemTu", "0", "txtDiemDen", "10", Chon, "Chọn");
+        Assert.Contains("<td>A. is</td><td>1</td><td>1</td>", t.Html);
+        Assert.Contains("<td>B. are</td><td>0</td><td>0</td>", t.Html);
     }
 
     [Fact]

@@ -109,7 +109,7 @@ UNION All SELECT 'Total' AS XepLoai, {1} AS SL, '0' AS TiLe
         gView.DataSource = tbl;
         gView.DataBind();
 
-        lbTongSo.Text = string.Format("Tổng số: {0}", tbl.Rows.Count);
+        lbTongSo.Text = string.Format("Tổng số: {0}", tongso);
 
         ChartKQ.Series.Clear();
         Series series = new Series("A Pie Series", ViewType.Pie);

@@ -73,7 +73,7 @@ UNION All SELECT 'Total' AS XepLoai, {1} AS SL, '0' AS TiLe
         }
         gView.DataSource = dt;
 		gView.DataBind();
-		lbTongSo.Text = String.Format("Tổng số: {0}", dt.Rows.Count);
+		lbTongSo.Text = String.Format("Tổng số: {0}", sl1);
 
         ChartKQ.Series.Clear();
         Series series1 = new Series("A Pie Series", ViewType.Pie);

@@ -86,7 +86,7 @@ public partial class TKKetQuaTungCauHoi : BasePage
         {
             strIDDeThi += String.Format(",{0}", dt.Rows[i][0]);
         }
-        dt = ut.getDataTable("ThongKe", strIDDeThi, strIDPhongThi,0,1900000000, ut.getDouble(txtDiemTu.Text), ut.getDouble(txtDiemDen.Text));
+        dt = ut.getDataTable("ThongKe", strIDDeThi, strIDPhongThi, (int)(dtTuNgay.Date - new DateTime(1970, 1, 1, 7, 0, 0)).TotalSeconds, (int)(dtDenNgay.Date.AddDays(1) - new DateTime(1970, 1, 1, 7, 0, 0)).TotalSeconds - 1, ut.getDouble(txtDiemTu.Text), ut.getDouble(txtDiemDen.Text));
         ut.fView(dt, "TenLoaiCauHoi", "NoiDungCauHoi","TenCauHoi","NoiDungTraLoi");
         gView.DataSource = dt;
         gView.DataBind();
