@@ -45,7 +45,7 @@ public partial class TKKetQuaTungCauHoi : BasePage
         String sql = "";
 
         string strIDPhongThi = "0";
-        string strIDDeThi = "0";
+        string strIDLoaiCauHoi = "0";
         //Nếu có chọn phòng thi thì lấy danh sách phòng thi.
         //Nếu không có chọn phòng thi thì lấy danh sách phòng thi=0 và chọn tất cả hoặc chọn theo cấu trúc đề thi.
         int idphongthi = ut.getInt(ut.getValueComboBox(cboPhongThi));
@@ -68,7 +68,7 @@ public partial class TKKetQuaTungCauHoi : BasePage
                 strIDPhongThi += String.Format(",{0}", dt.Rows[i][0]);
             }
         }
-        //Lấy danh sách các loại câu hỏi dựa vào loại chân của mã.
+        //Lấy danh sách các loại câu hỏi dựa vào loại cha của mã.
         if (idloai > 0)
         {
             sql = String.Format("SELECT Ma FROM tblLoaiCauHoi Where Id={0}", idloai);
@@ -84,9 +84,9 @@ public partial class TKKetQuaTungCauHoi : BasePage
 
         for (int i = 0; i < dt.Rows.Count; i++)
         {
-            strIDDeThi += String.Format(",{0}", dt.Rows[i][0]);
+            strIDLoaiCauHoi += String.Format(",{0}", dt.Rows[i][0]);
         }
-        dt = ut.getDataTable("ThongKe", strIDDeThi, strIDPhongThi, (int)(dtTuNgay.Date - new DateTime(1970, 1, 1, 7, 0, 0)).TotalSeconds, (int)(dtDenNgay.Date.AddDays(1) - new DateTime(1970, 1, 1, 7, 0, 0)).TotalSeconds - 1, ut.getDouble(txtDiemTu.Text), ut.getDouble(txtDiemDen.Text));
+        dt = ut.getDataTable("ThongKe", strIDLoaiCauHoi, strIDPhongThi, (int)(dtTuNgay.Date - new DateTime(1970, 1, 1, 7, 0, 0)).TotalSeconds, (int)(dtDenNgay.Date.AddDays(1) - new DateTime(1970, 1, 1, 7, 0, 0)).TotalSeconds - 1, ut.getDouble(txtDiemTu.Text), ut.getDouble(txtDiemDen.Text));
         ut.fView(dt, "TenLoaiCauHoi", "NoiDungCauHoi","TenCauHoi","NoiDungTraLoi");
         gView.DataSource = dt;
         gView.DataBind();
