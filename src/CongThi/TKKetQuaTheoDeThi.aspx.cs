@@ -47,15 +47,15 @@ public partial class TKKetQuaTheoDeThi : BasePage
 
     private void HienBangDiem()
     {
-        int idcau = ut.getInt(ut.getValueComboBox(cboDeThi));
-        if (idcau == 0)
+        int idcautrucde = ut.getInt(ut.getValueComboBox(cboDeThi));
+        if (idcautrucde == 0)
         {
             return;
         }
 
         string filter = "(1=0 or tblDSDuThi.TrangThai=4)";
        
-        filter = filter + " and tblPhongThi.IDCauTrucDeThi = " + idcau;
+        filter = filter + " and tblPhongThi.IDCauTrucDeThi = " + idcautrucde;
 
         string tables = @" tblDSDuThi INNER JOIN
                       tblPhongThi ON tblDSDuThi.IDPhongThi = tblPhongThi.id";
