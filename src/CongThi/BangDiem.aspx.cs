@@ -157,8 +157,7 @@ Ph\'f2ng thi: " + cboPhongThi.Text + @"\par}";
 
     private string fixNhay(string s)
     {
-        string s1 = s.Replace("'", "''");
-        return s1;
+        return s.Replace("'", "''");
     }
     protected void gView_CustomColumnDisplayText(object sender, ASPxGridViewColumnDisplayTextEventArgs e)
     {

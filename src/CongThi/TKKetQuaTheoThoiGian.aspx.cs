@@ -34,8 +34,6 @@ public partial class TKKetQuaTheoThoiGian : BasePage
     }
     private void LoadData()
     {
-        string query = string.Format(@"SELECT ID,Ten FROM tblPhongThi ORDER BY ID DESC");
-
         spinNam.Value = DateTime.Today.Year;
         dtNgay.Date = DateTime.Today;
         
